@@ -1411,6 +1411,9 @@ namespace com.bridenia.ARPLA
                 case DIFFERENTIAL_FILTER_LAPLACIAN:
                     dfc = new DifferentailFilterLaplacian();
                     break;
+                case DIFFERENTIAL_FILTER_NEIGHBORDIFF:
+                    dfc = new DifferentailFilterNighborDiff();
+                    break;
             }
             #endregion
 

@@ -209,7 +209,7 @@ namespace com.bridenia.ARPLA
 
 				// Bitmap作成
 				int linelen = w * 3;
-				addrData = new IntPtr(addrData.ToInt32() + linelen * (h - 1));
+				addrData = new IntPtr(addrData.ToInt64() + linelen * (h - 1));
 				bitmap = new Bitmap(w, h, -linelen, PixelFormat.Format24bppRgb, addrData);
 
 				pinnedObject.Free();
