@@ -210,7 +210,13 @@ namespace com.bridenia.ARPLA
 				// Bitmap作成
 				int linelen = w * 3;
 				addrData = new IntPtr(addrData.ToInt64() + linelen * (h - 1));
-				bitmap = new Bitmap(w, h, -linelen, PixelFormat.Format24bppRgb, addrData);
+				// libgdiplus (Mono) draws no 24bpp Bitmap made over this buffer: copy its rows (bottom-up) into a Bitmap of its own.
+				bitmap = new Bitmap(w, h, PixelFormat.Format24bppRgb);
+				BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
+				for (int y = 0; y < h; y++) {
+					Marshal.Copy(byteData, linelen * (h - 1 - y), new IntPtr(bitmapData.Scan0.ToInt64() + (long)bitmapData.Stride * y), linelen);
+				}
+				bitmap.UnlockBits(bitmapData);
 
 				pinnedObject.Free();
 				System.Threading.Thread.Sleep(5);
