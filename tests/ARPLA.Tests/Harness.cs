@@ -67,9 +67,9 @@ namespace com.bridenia.ARPLA.Tests
         public static FormARPLA Start(Dialogs dialogs)
         {
             FormARPLA form = new FormARPLA();
+            Get<Timer>(form, "timerMain").Stop();
             form.Show();
             Pump(100);
-            Get<Timer>(form, "timerMain").Stop();
             return form;
         }
 
