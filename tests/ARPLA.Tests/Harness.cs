@@ -26,6 +26,7 @@ namespace com.bridenia.ARPLA.Tests
         {
             Environment.SetEnvironmentVariable("APPDATA", AppData);
             Environment.SetEnvironmentVariable("DSHOW_CAMERAS", Cameras);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "data")); // Mono's user.config: one of this run's own
             // the tests run inside the test host: ARPLA's folder and its log4net configuration are those of ARPLA.exe beside this assembly
             string folder = Path.GetDirectoryName(typeof(Harness).Assembly.Location);
             typeof(FormARPLA).GetField("ARPLAPathName").SetValue(null, folder);
