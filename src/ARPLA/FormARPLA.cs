@@ -1107,11 +1107,13 @@ namespace com.bridenia.ARPLA
         //Grid Parameters
         private void LoadGridImage()
         {
-            if (gridImagePath == "" || !File.Exists(gridImagePath)) gridImagePath = ARPLAPathName + @"\gridimage.png";
+            if (gridImagePath == "" || !File.Exists(gridImagePath)) gridImagePath = Path.Combine(ARPLAPathName, DEFAULT_GRID_FILE_NAME);
 
             try
             {
-                targetBmp = new Bitmap(gridImagePath);
+                Bitmap fileBmp = new Bitmap(gridImagePath);
+                targetBmp = new Bitmap(fileBmp); //32bpp ARGB, so that MakeTransparent works on any picture format
+                fileBmp.Dispose();
             }
             catch
             {

@@ -12,14 +12,35 @@ namespace com.bridenia.ARPLA.Tests
             Assert.True(System.Math.Abs(c.R - r) <= 2 && System.Math.Abs(c.G - g) <= 2 && System.Math.Abs(c.B - b) <= 2, "expected " + r + "," + g + "," + b + ": " + c);
         }
 
+        /// <summary>Grid with default settings: the shipped grid's lines over the preview, its black transparent.</summary>
+        [Fact]
+        public void GridWithDefaultSettingsOverlaysTheShippedGrid()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                FormARPLA form = Harness.Start(dialogs, Harness.Picture(640, 480, Color.FromArgb(9, 9, 9)));
+                Harness.Click(form, "buttonCameraStart");
+                Harness.Click(form, "buttonDisplayGrid");
+                Harness.Ticks(form, 4);
+                // the line at x 320 at 50 %: 9 * 0.5 + 255 * 0.5 green, 9 * 0.5 red and blue
+                Assert.Contains(Enumerable.Range(316, 10).Select(x => Harness.Pixel(form, x, 100)), c => c.G > 120 && c.R < 10 && c.B < 10);
+                Assert.Equal(Color.FromArgb(9, 9, 9), Harness.Pixel(form, 100, 100));
+                form.Dispose();
+            }
+        }
+
         /// <summary>Grid: the configured grid image (black transparent) over the preview at the configured transparency, then the screen region at the position set in the screen device's dialog.</summary>
         [Fact]
         public void GridOverlaysTheImageThenTheScreenAtTheTransparency()
         {
             string grid = System.IO.Path.Combine(Harness.Root, "grid.png");
-            using (Bitmap bitmap = Harness.Picture(640, 480, Color.Black))
+            using (Bitmap bitmap = new Bitmap(640, 480, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
             {
-                using (Graphics g = Graphics.FromImage(bitmap)) g.FillRectangle(Brushes.White, 320, 0, 2, 480);
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    g.Clear(Color.Black);
+                    g.FillRectangle(Brushes.White, 320, 0, 2, 480);
+                }
                 bitmap.Save(grid);
             }
             using (Dialogs dialogs = new Dialogs())
