@@ -299,13 +299,14 @@ namespace com.bridenia.ARPLA
 					basePath=FormARPLA.appdataDir;
 				}
 
-				FolderBrowserDialog folderBrowserDialog1 = new FolderBrowserDialog();
-				folderBrowserDialog1.Description = "Select Directory";
-				folderBrowserDialog1.RootFolder = Environment.SpecialFolder.Desktop;
-				folderBrowserDialog1.SelectedPath = basePath;
-				folderBrowserDialog1.ShowNewFolderButton = true;
-				if(folderBrowserDialog1.ShowDialog(this)==DialogResult.OK){
-							this.textBoxDirPath.Text=folderBrowserDialog1.SelectedPath+"\\";
+				using(FolderBrowserDialog folderBrowserDialog1 = new FolderBrowserDialog()){
+					folderBrowserDialog1.Description = "Select Directory";
+					folderBrowserDialog1.RootFolder = Environment.SpecialFolder.Desktop;
+					folderBrowserDialog1.SelectedPath = basePath;
+					folderBrowserDialog1.ShowNewFolderButton = true;
+					if(folderBrowserDialog1.ShowDialog(this)==DialogResult.OK){
+								this.textBoxDirPath.Text=folderBrowserDialog1.SelectedPath+"\\";
+					}
 				}
 			}catch(Exception ex){
 				MessageBox.Show(ex.Message,"ERROR",MessageBoxButtons.OK,MessageBoxIcon.Error);
@@ -377,13 +378,14 @@ namespace com.bridenia.ARPLA
 			openFileDialog.Multiselect = false;
 			openFileDialog.Filter = "画像ファイル(*.bmp;*.png)|*.bmp;*.png";
 			if(this.textBoxGridImagePath.Text!=""){
-				openFileDialog.InitialDirectory=this.textBoxGridImagePath.Text;
+				openFileDialog.InitialDirectory=Path.GetDirectoryName(this.textBoxGridImagePath.Text);
 			}
 			if(openFileDialog.ShowDialog()== DialogResult.OK) {
 				string name = openFileDialog.FileName;
 				string fileName = Path.GetFileName(name);
 				this.textBoxGridImagePath.Text = name;
 			}
+			openFileDialog.Dispose();
 		}
 		#region 自動生成されたコード
 		private System.Windows.Forms.Button buttonOK;

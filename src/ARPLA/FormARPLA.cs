@@ -780,6 +780,7 @@ namespace com.bridenia.ARPLA
                 }
                 else
                 {
+                    currentBmp.Dispose();
                     currentBmp = tmpMovingBmp;
                 }
 
@@ -951,7 +952,9 @@ namespace com.bridenia.ARPLA
                         }
                     }
 
+                    Image oldHistgram = pictureBoxHistgramR.Image;
                     pictureBoxHistgramR.Image = new Bitmap(HISTGRAM_WIDTH, HISTGRAM_HIGHT);
+                    if (oldHistgram != null) oldHistgram.Dispose();
                     Graphics gHistgramR = Graphics.FromImage(pictureBoxHistgramR.Image);
                     for (int i = 0; i < 128; i++)
                     {
@@ -1033,6 +1036,7 @@ namespace com.bridenia.ARPLA
                     }
                 }
                 #region Displaying Grid
+                Image oldImage = pictureBoxMain.Image;
                 //Display Grid
                 if (isDisplayGrid)
                 {
@@ -1041,6 +1045,7 @@ namespace com.bridenia.ARPLA
 
                     if (isFromScreen)
                     {
+                        targetBmp.Dispose();
                         targetBmp = screenImage.Capture(false);
                         targetBmp.MakeTransparent(Color.Black);
                     }
@@ -1056,6 +1061,7 @@ namespace com.bridenia.ARPLA
                 {
                     pictureBoxMain.Image = VideoCapture.ByteArrayToBitmap(byteArray, imageWidth, imageHeight);
                 }
+                oldImage.Dispose();
 
                 #endregion
             }

@@ -298,6 +298,7 @@ namespace com.bridenia.ARPLA
             // Create and display the OlePropertyFrame
             object oDevice = this.camera.SpecifyPropertyPages;
             hr = OleCreatePropertyFrame(_handle, 30, 30, null, 1, ref oDevice, caGUID.cElems, caGUID.pElems, 0, 0, IntPtr.Zero);
+            Marshal.FreeCoTaskMem(caGUID.pElems);
         }
 
         #endregion

@@ -155,16 +155,21 @@ namespace com.bridenia.ARPLA
 
 		// ビデオデバイスの接続を開始
 		public void Activate(Panel previewPanel,IntPtr inHandle) {
-			InitVideo(device_.Mon,previewPanel,inHandle);
+			if (!InitVideo(device_.Mon,previewPanel,inHandle)) {
+				throw new InvalidOperationException("Cannot activate " + name_ + ".");
+			}
 
 			width_ = widthDevice_ = videoInfoHeader_.BmiHeader.Width;
 			height_ = heightDevice_  =  videoInfoHeader_.BmiHeader.Height;
+			expectedBufferLength = widthDevice_ * heightDevice_ * 3;
 			avgTimePerFrame_ = videoInfoHeader_.AvgTimePerFrame;
 		}
 
 		// ビデオデバイスの接続を開始(解像度指定有）
 		public void Activate(Panel previewPanel, int width, int height,IntPtr inHandle){
-			InitVideo(device_.Mon,previewPanel,inHandle);
+			if (!InitVideo(device_.Mon,previewPanel,inHandle)) {
+				throw new InvalidOperationException("Cannot activate " + name_ + ".");
+			}
 
 			widthDevice_ = videoInfoHeader_.BmiHeader.Width;
 			heightDevice_  =  videoInfoHeader_.BmiHeader.Height;
@@ -226,8 +231,9 @@ namespace com.bridenia.ARPLA
 		        try {
 					switch (fittingMode) {
 						case IMAGE_SIZE_VGA:
-							bitmap = new Bitmap(bitmap);
-							return bitmap;
+							Bitmap bitmapV = new Bitmap(bitmap);
+							bitmap.Dispose();
+							return bitmapV;
 						case IMAGE_SIZE_LARGE:
 							if(isUseTrim){
 								// 中央切りだし
@@ -235,6 +241,7 @@ namespace com.bridenia.ARPLA
 								int y = (int)(h - 480) >> 1;
 								Rectangle rect = new Rectangle(x, y, 640, 480);
 								Bitmap bitmapN = bitmap.Clone(rect, bitmap.PixelFormat);
+								bitmap.Dispose();
 								return bitmapN;
 							}
 							break;
@@ -272,7 +279,7 @@ namespace com.bridenia.ARPLA
 				bitmap = new Bitmap(width_, height_);
 				Graphics g = Graphics.FromImage(bitmap);
 				try {
-					g.FillRectangle(new SolidBrush(Color.Black), 0, 0, width_, height_);
+					g.FillRectangle(Brushes.Black, 0, 0, width_, height_);
 				} finally {
 					if (g != null) ((IDisposable)g).Dispose();
 				}
@@ -357,12 +364,14 @@ namespace com.bridenia.ARPLA
 			isMovieCapture = true;
 			try {
                 this.disconnect();
-				if (!this.reconnectMovie(filename))
+				if (!this.reconnectMovie(filename)) {
                     System.Windows.Forms.MessageBox.Show(
                         "Cannot reconnect",
                         "ERROR",
                         System.Windows.Forms.MessageBoxButtons.OK,
                         System.Windows.Forms.MessageBoxIcon.Hand);
+					return false;
+				}
                 // setup videowindow
 				if(!SetupVideoWindow(videoPanel_)){
 					return false;
@@ -392,6 +401,7 @@ namespace com.bridenia.ARPLA
                     Marshal.ThrowExceptionForHR(hr);
                 }
                 graphBuilder_.RemoveFilter(muxFilter);
+                graphBuilder_.RemoveFilter((IBaseFilter)sinkFilter);
 				this.disconnectMovie();
 				if (!this.reconnectStil()) 
                     System.Windows.Forms.MessageBox.Show(

@@ -26,7 +26,6 @@ namespace DShowNET
 	internal class CameraFilter : IBaseFilter, ISpecifyPropertyPages
 	{
 		public const long FrameTicks = 666666; // 100 ns units: 15 fps
-		private static readonly IntPtr pageClsid_ = Marshal.AllocCoTaskMem(16);
 
 		public readonly string Name;
 		public readonly int Width, Height;
@@ -87,7 +86,7 @@ namespace DShowNET
 		{
 			pPages = new DsCAUUID();
 			pPages.cElems = 1;
-			pPages.pElems = pageClsid_;
+			pPages.pElems = Marshal.AllocCoTaskMem(16); // the caller frees it
 			return HResult.S_OK;
 		}
 	}

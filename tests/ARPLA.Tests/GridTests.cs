@@ -79,7 +79,9 @@ namespace com.bridenia.ARPLA.Tests
                         return true;
                     });
                     Harness.Pump(300); // the red form repaints where the dialog was
+                    Bitmap previousTarget = Harness.Get<Bitmap>(form, "targetBmp");
                     Harness.Ticks(form, 4);
+                    Assert.Throws<System.ArgumentException>(() => previousTarget.Width); // each frame's screen copy replaces and disposes the last
                     // red at 0.4 over grey 128: 128 + (255 - 128) * 0.4, 128 * 0.6
                     AssertColor(179, 77, 77, Harness.Pixel(form, 50, 50));
                     Assert.Equal(Color.FromArgb(128, 128, 128), Harness.Pixel(form, 150, 50));

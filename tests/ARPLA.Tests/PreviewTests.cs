@@ -39,7 +39,7 @@ namespace com.bridenia.ARPLA.Tests
             return c.G;
         }
 
-        /// <summary>Preview: the green channel averaged over 2^2 frames, max brightness (red: a channel is saturated), max contrast, histogram; Stop returns to idle.</summary>
+        /// <summary>Preview: the green channel averaged over 2^2 frames (each frame's picture replacing and disposing the last), max brightness (red: a channel is saturated), max contrast, histogram; Stop returns to idle.</summary>
         [Fact]
         public void PreviewShowsTheAveragedChannelWithBrightnessContrastAndHistogram()
         {
@@ -49,7 +49,9 @@ namespace com.bridenia.ARPLA.Tests
                 Assert.Equal("Preview", Harness.Control<Label>(form, "labelStatus").Text);
                 Harness.Ticks(form, 1);
                 Assert.Equal(25, Grey(form, 100, 100));
+                Image shown = Harness.Control<PictureBox>(form, "pictureBoxMain").Image;
                 Harness.Ticks(form, 3);
+                Assert.Throws<ArgumentException>(() => shown.Width); // the frame it replaces is disposed
                 Assert.Equal(100, Grey(form, 100, 100));
                 Assert.Equal(220, Grey(form, 500, 100));
                 Assert.Equal("220", Harness.Control<Label>(form, "labelMaxBrightnessValue").Text);

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -40,6 +41,25 @@ namespace com.bridenia.ARPLA.Tests
                 dialogs.Other = form => { form.Close(); return true; };
                 main.Invoke(null, null);
                 Assert.Equal(1, dialogs.PreselectedCamera);
+            }
+        }
+
+        /// <summary>A camera that cannot be set up: activating it shows why and fails naming it, instead of going on with no capture format.</summary>
+        [Fact]
+        public void ActivatingACameraThatCannotBeSetUpFails()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                FormARPLA form = Harness.Start(dialogs, Harness.Picture(640, 480, Color.Gray));
+                Harness.SetCameras();
+                File.WriteAllText(Path.Combine(Harness.Cameras, "Camera 0.png"), "not a picture");
+                MovieCaptureDirectShow device = new MovieCaptureDirectShow();
+                device.Initialize(form);
+                dialogs.Messages.Clear();
+                InvalidOperationException e = Assert.Throws<InvalidOperationException>(() => device.Activate(0, new Panel(), 640, 480, IntPtr.Zero));
+                Assert.Equal("Cannot activate Camera 0.", e.Message);
+                Assert.StartsWith("Cannot create Capture Device.", Assert.Single(dialogs.Messages));
+                form.Dispose();
             }
         }
 

@@ -45,9 +45,10 @@ namespace com.bridenia.iAG.IO.CaptureDeviceXScreen
         public Bitmap Capture(bool _isCorrectTurn)
         {
             Bitmap bitmap = new Bitmap(width, height);
-            Graphics g = Graphics.FromImage(bitmap);
-            g.CopyFromScreen(screenX, screenY, 0, 0, bitmap.Size);
-            g.Dispose();
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.CopyFromScreen(screenX, screenY, 0, 0, bitmap.Size);
+            }
             return bitmap;
         }
 
