@@ -769,9 +769,10 @@ namespace com.bridenia.ARPLA
                 
 
                 //To cut off the peripherry of image
-                Bitmap currentBmp = new Bitmap(IMAGE_WIDTH, IMAGE_HIGHT);
+                Bitmap currentBmp;
                 if (zoomMode != ZOOMx1)
                 {
+                    currentBmp = new Bitmap(IMAGE_WIDTH, IMAGE_HIGHT);
                     Rectangle bmpRectangle = new Rectangle(0, 0, IMAGE_WIDTH, IMAGE_HIGHT);
                     Graphics zoomGraphics = Graphics.FromImage(currentBmp);
                     zoomGraphics.InterpolationMode = zoomInterpolationMode;
@@ -780,7 +781,6 @@ namespace com.bridenia.ARPLA
                 }
                 else
                 {
-                    currentBmp.Dispose();
                     currentBmp = tmpMovingBmp;
                 }
 
