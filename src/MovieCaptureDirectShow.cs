@@ -180,7 +180,7 @@ namespace com.bridenia.ARPLA
         }
 
         public int ImageWidth { get { return camera.widthDevice; } }
-        public int ImageHeight { get { return camera.hightDevice; } }
+        public int ImageHeight { get { return camera.heightDevice; } }
 
         public long AvgTimePerFrame { get { return camera.avgTimePerFrame; } }
         public int BitRate { get { return camera.bitRate; } }

@@ -24,7 +24,7 @@ namespace com.bridenia.ARPLA
     {
         public const string VERSION_STRING = "0.5.5";
         public const int IMAGE_WIDTH = 640;
-        public const int IMAGE_HIGHT = 480;
+        public const int IMAGE_HEIGHT = 480;
         public const int MAX_MOVING_AVERAGE_FRAMES = 16;
         public const int STATUS_NOT_GUIDE = 0;
         public const int STATUS_GET_DARK_FRAME = 8;
@@ -58,8 +58,8 @@ namespace com.bridenia.ARPLA
         private int maxFrameCounter = 2;
         private int maxFrameCounterValue;
 
-        private int[] rgbArray = new int[IMAGE_WIDTH * IMAGE_HIGHT * 4];
-        private int[] rgbMovingAverageArray = new int[IMAGE_WIDTH * IMAGE_HIGHT * (MAX_MOVING_AVERAGE_FRAMES + 1)];
+        private int[] rgbArray = new int[IMAGE_WIDTH * IMAGE_HEIGHT * 4];
+        private int[] rgbMovingAverageArray = new int[IMAGE_WIDTH * IMAGE_HEIGHT * (MAX_MOVING_AVERAGE_FRAMES + 1)];
 
         private MovieCaptureDirectShow activeCaptureDevice = null;
         private int numberOfActiveCaptureDevice = 0;
@@ -137,7 +137,7 @@ namespace com.bridenia.ARPLA
         private int zoomXPosition = 320;
         private int zoomYPosition = 240;
         private int zoomWidth = 640;
-        private int zoomHight = 480;
+        private int zoomHeight = 480;
         private int zoomMode = ZOOMx1;
         public const int ZOOMx1 = 0;
         public const int ZOOMx2 = 1;
@@ -164,7 +164,7 @@ namespace com.bridenia.ARPLA
         public const int MAX_BRIGHTNESS = 255;
         public const int HISTGRAM_WIDTH = 128;
 
-        public const int HISTGRAM_HIGHT = 100;
+        public const int HISTGRAM_HEIGHT = 100;
         public const string WAVE_FILE_EXPOSURE_FINISHED = "30.wav";
 
         private string gridImagePath = "";
@@ -440,12 +440,12 @@ namespace com.bridenia.ARPLA
                 Directory.CreateDirectory(appdataDir + @"\swetake.com\ARPLA");
             }
 
-            imageMatrixSize = IMAGE_WIDTH * IMAGE_HIGHT;
+            imageMatrixSize = IMAGE_WIDTH * IMAGE_HEIGHT;
 
             penHistgramFrame = new System.Drawing.Pen(System.Drawing.Color.FromArgb(System.Drawing.SystemColors.Control.R ^ MAX_BRIGHTNESS, SystemColors.Control.G ^ MAX_BRIGHTNESS, SystemColors.Control.B ^ MAX_BRIGHTNESS));
             penHistgramFrame.DashStyle = DashStyle.Dash;
 
-            pictureBoxMain.Image = new Bitmap(IMAGE_WIDTH, IMAGE_HIGHT);
+            pictureBoxMain.Image = new Bitmap(IMAGE_WIDTH, IMAGE_HEIGHT);
             
             //Reset Buffer Memory
             RefreshRgbMovingAverageArray();
@@ -473,7 +473,7 @@ namespace com.bridenia.ARPLA
             
             //Get Screen Image device.
             screenImage.Initialize(this);
-            screenImage.Activate(0, new Panel(), IMAGE_WIDTH, IMAGE_HIGHT, IntPtr.Zero); //Target images always size of IMAGE_WIDTH * IMAGE_HEIGHT.
+            screenImage.Activate(0, new Panel(), IMAGE_WIDTH, IMAGE_HEIGHT, IntPtr.Zero); //Target images always size of IMAGE_WIDTH * IMAGE_HEIGHT.
 
             ChangeLogLevel(logLevel);
 
@@ -538,7 +538,7 @@ namespace com.bridenia.ARPLA
 
                 //Create Capture Device
                 activeCaptureDevice = captureDevice;
-                activeCaptureDevice.Activate(numberOfActiveCaptureDevice, previewPanel, IMAGE_WIDTH, IMAGE_HIGHT, this.Handle);
+                activeCaptureDevice.Activate(numberOfActiveCaptureDevice, previewPanel, IMAGE_WIDTH, IMAGE_HEIGHT, this.Handle);
                 isCaptureDeviceSync = activeCaptureDevice.IsSync; //If Device is synkable(ex.WDM) device, true.
                 canDirectPreview = activeCaptureDevice.CanDirectPreview;
                 if (isCaptureDeviceSync)
@@ -570,7 +570,7 @@ namespace com.bridenia.ARPLA
             toolStripStatusLabelStreamProperty.Text = activeCaptureDevice.ImageWidth + "x" + activeCaptureDevice.ImageHeight;
             
             //Vertical Scale
-            labelVirticalScale.Text = (HISTGRAM_HIGHT << virticalScaleParameter).ToString();
+            labelVirticalScale.Text = (HISTGRAM_HEIGHT << virticalScaleParameter).ToString();
 
 #region ColorChanger
             switch (colorShiftValue)
@@ -772,11 +772,11 @@ namespace com.bridenia.ARPLA
                 Bitmap currentBmp;
                 if (zoomMode != ZOOMx1)
                 {
-                    currentBmp = new Bitmap(IMAGE_WIDTH, IMAGE_HIGHT);
-                    Rectangle bmpRectangle = new Rectangle(0, 0, IMAGE_WIDTH, IMAGE_HIGHT);
+                    currentBmp = new Bitmap(IMAGE_WIDTH, IMAGE_HEIGHT);
+                    Rectangle bmpRectangle = new Rectangle(0, 0, IMAGE_WIDTH, IMAGE_HEIGHT);
                     Graphics zoomGraphics = Graphics.FromImage(currentBmp);
                     zoomGraphics.InterpolationMode = zoomInterpolationMode;
-                    zoomGraphics.DrawImage(tmpMovingBmp, bmpRectangle, zoomXPosition - (zoomWidth >> 1), zoomYPosition - (zoomHight >> 1), zoomWidth, zoomHight, GraphicsUnit.Pixel);
+                    zoomGraphics.DrawImage(tmpMovingBmp, bmpRectangle, zoomXPosition - (zoomWidth >> 1), zoomYPosition - (zoomHeight >> 1), zoomWidth, zoomHeight, GraphicsUnit.Pixel);
                     zoomGraphics.Dispose();
                 }
                 else
@@ -848,7 +848,7 @@ namespace com.bridenia.ARPLA
 
                     isSatulated = false;
                     //Check to the end of image.
-                    for (int i = 0; i < IMAGE_HIGHT; i++)
+                    for (int i = 0; i < IMAGE_HEIGHT; i++)
                     {
                         long xMatrix = i * IMAGE_WIDTH;
                         for (int j = 0; j < IMAGE_WIDTH; j++)
@@ -953,7 +953,7 @@ namespace com.bridenia.ARPLA
                     }
 
                     Image oldHistgram = pictureBoxHistgramR.Image;
-                    pictureBoxHistgramR.Image = new Bitmap(HISTGRAM_WIDTH, HISTGRAM_HIGHT);
+                    pictureBoxHistgramR.Image = new Bitmap(HISTGRAM_WIDTH, HISTGRAM_HEIGHT);
                     if (oldHistgram != null) oldHistgram.Dispose();
                     Graphics gHistgramR = Graphics.FromImage(pictureBoxHistgramR.Image);
                     for (int i = 0; i < 128; i++)
@@ -985,7 +985,7 @@ namespace com.bridenia.ARPLA
                     {
                         int differentialFilterMax = 0;
                         byte[] tmpDifferentialByteArray = new byte[byteArray.Length];
-                        for (int u = 1; u < IMAGE_HIGHT - 1; u++)
+                        for (int u = 1; u < IMAGE_HEIGHT - 1; u++)
                         {
                             long xMatrix = u * IMAGE_WIDTH;
                             for (int i = 1; i < IMAGE_WIDTH - 1; i++)
@@ -999,9 +999,9 @@ namespace com.bridenia.ARPLA
                                 }
 
                                 #region AutoPeak
-                                if (tmpv >= holdMaxContrast * peakRatio / HISTGRAM_HIGHT)
+                                if (tmpv >= holdMaxContrast * peakRatio / HISTGRAM_HEIGHT)
                                 {
-                                    if (tmpv >= holdMaxContrast * ((HISTGRAM_HIGHT + peakRatio) / 2) / HISTGRAM_HIGHT)
+                                    if (tmpv >= holdMaxContrast * ((HISTGRAM_HEIGHT + peakRatio) / 2) / HISTGRAM_HEIGHT)
                                     {
                                         tmpDifferentialByteArray[xyMatrix] = 0; //blue
                                         tmpDifferentialByteArray[(xyMatrix + 1)] = 0;
@@ -1123,7 +1123,7 @@ namespace com.bridenia.ARPLA
             }
             catch
             {
-                targetBmp = new Bitmap(IMAGE_WIDTH, IMAGE_HIGHT);
+                targetBmp = new Bitmap(IMAGE_WIDTH, IMAGE_HEIGHT);
             }
             targetBmp.MakeTransparent(Color.Black);
         }
@@ -1265,8 +1265,8 @@ namespace com.bridenia.ARPLA
                 labelStatus.Text = ResourceARPLA.TextStatusIdle;
                 labelStatus.BackColor = Color.FromArgb(211, 211, 211);
 
-                pictureBoxMain.Image = new Bitmap(IMAGE_WIDTH, IMAGE_HIGHT);
-                pictureBoxHistgramR.Image = new Bitmap(HISTGRAM_WIDTH, HISTGRAM_HIGHT);
+                pictureBoxMain.Image = new Bitmap(IMAGE_WIDTH, IMAGE_HEIGHT);
+                pictureBoxHistgramR.Image = new Bitmap(HISTGRAM_WIDTH, HISTGRAM_HEIGHT);
 
                 buttonCameraStart.Enabled = true;
             }
@@ -1306,7 +1306,7 @@ namespace com.bridenia.ARPLA
             numericUpDownCoount.Enabled = false;
             radioButtonRawImage.Checked = false;
             
-            pictureBoxHistgramR.Image = new Bitmap(HISTGRAM_WIDTH, HISTGRAM_HIGHT);
+            pictureBoxHistgramR.Image = new Bitmap(HISTGRAM_WIDTH, HISTGRAM_HEIGHT);
 
             activeCaptureDevice.Stop();
             System.Threading.Thread.Sleep(200);
@@ -1399,7 +1399,7 @@ namespace com.bridenia.ARPLA
 
             holdMaxContrast = 1; //000.5.3
 
-            System.Threading.Thread.Sleep(HISTGRAM_HIGHT);
+            System.Threading.Thread.Sleep(HISTGRAM_HEIGHT);
 
             FormConfig frmConfig = new FormConfig(this);
             frmConfig.ShowDialog();
@@ -1509,7 +1509,7 @@ namespace com.bridenia.ARPLA
             {
                 virticalScaleParameter = 8;
             }
-            labelVirticalScale.Text = (HISTGRAM_HIGHT << virticalScaleParameter).ToString();
+            labelVirticalScale.Text = (HISTGRAM_HEIGHT << virticalScaleParameter).ToString();
         }
 
         private void radioButtonHistgramBrightness_CheckedChanged(object sender, EventArgs e)
@@ -1528,11 +1528,11 @@ namespace com.bridenia.ARPLA
             if (isCameraEnable)
             {
                 buttonCameraStart.PerformClick();
-                System.Threading.Thread.Sleep(HISTGRAM_HIGHT);
+                System.Threading.Thread.Sleep(HISTGRAM_HEIGHT);
             }
             activeCaptureDevice.Inactivate();
-            System.Threading.Thread.Sleep(HISTGRAM_HIGHT);
-            activeCaptureDevice.Activate(numberOfActiveCaptureDevice, previewPanel, IMAGE_WIDTH, IMAGE_HIGHT, this.Handle);
+            System.Threading.Thread.Sleep(HISTGRAM_HEIGHT);
+            activeCaptureDevice.Activate(numberOfActiveCaptureDevice, previewPanel, IMAGE_WIDTH, IMAGE_HEIGHT, this.Handle);
 
             toolStripStatusLabelStreamProperty.Text = activeCaptureDevice.ImageWidth + "x" + activeCaptureDevice.ImageHeight;
 
@@ -1605,7 +1605,7 @@ namespace com.bridenia.ARPLA
                 zoomMode = ZOOMx1;
             }
             zoomWidth = IMAGE_WIDTH >> zoomMode;
-            zoomHight = IMAGE_HIGHT >> zoomMode;
+            zoomHeight = IMAGE_HEIGHT >> zoomMode;
 
             labelMagnifuction.Text = "x" + (Math.Pow(2, zoomMode));
 
@@ -1626,13 +1626,13 @@ namespace com.bridenia.ARPLA
                 {
                     zoomXPosition = IMAGE_WIDTH - 1 - zoomWidth / 2;
                 }
-                if (zoomYPosition < zoomHight / 2)
+                if (zoomYPosition < zoomHeight / 2)
                 {
-                    zoomYPosition = zoomHight / 2;
+                    zoomYPosition = zoomHeight / 2;
                 }
-                else if (zoomYPosition >= IMAGE_HIGHT - zoomHight / 2)
+                else if (zoomYPosition >= IMAGE_HEIGHT - zoomHeight / 2)
                 {
-                    zoomYPosition = IMAGE_HIGHT - 1 - zoomHight / 2;
+                    zoomYPosition = IMAGE_HEIGHT - 1 - zoomHeight / 2;
                 }
             }
         }
@@ -1649,7 +1649,7 @@ namespace com.bridenia.ARPLA
             }
             else
             {
-                graphics.DrawRectangle(Pens.Red, (zoomXPosition >> 3) - (zoomWidth >> 4), (zoomYPosition >> 3) - (zoomHight >> 4), (zoomWidth >> 3), (zoomHight >> 3));
+                graphics.DrawRectangle(Pens.Red, (zoomXPosition >> 3) - (zoomWidth >> 4), (zoomYPosition >> 3) - (zoomHeight >> 4), (zoomWidth >> 3), (zoomHeight >> 3));
             }
             graphics.Dispose();
         }

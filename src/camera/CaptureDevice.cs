@@ -78,7 +78,7 @@ namespace com.bridenia.ARPLA
             }
         }
 
-        public int hightDevice {
+        public int heightDevice {
             get {
                 return heightDevice_;
             }
