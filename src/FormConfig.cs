@@ -56,16 +56,16 @@ namespace com.bridenia.ARPLA
 			//ラプラシアンフィルタの係数 の設定．
 			parent.LaplacianFilterMagParameter=this.trackBarLaplacianFilterMag.Value;
 			if(this.radioButtonSobel.Checked){
-				parent.DifferentalFilterMode=0;
+				parent.DifferentialFilterMode=0;
 			}
 			if(this.radioButtonPrewitt.Checked){
-				parent.DifferentalFilterMode=1;
+				parent.DifferentialFilterMode=1;
 			}
 			if(this.radioButtonLaplacian.Checked){
-				parent.DifferentalFilterMode=2;
+				parent.DifferentialFilterMode=2;
 			}
 			if(this.radioButtonNeighborDiff.Checked){
-				parent.DifferentalFilterMode=3;
+				parent.DifferentialFilterMode=3;
 			}
 			//懐中電灯モードの変換比 の設定．
 			parent.PeakRatio=this.trackBarPeakRatio.Value;
@@ -155,7 +155,7 @@ namespace com.bridenia.ARPLA
 			this.trackBarLaplacianFilterMag.Value=parent.LaplacianFilterMagParameter;
 			this.labelLaplacianFilterMagValue.Text=parent.LaplacianFilterMagParameter.ToString();
 			//微分フィルタ の設定．
-			switch(parent.DifferentalFilterMode){
+			switch(parent.DifferentialFilterMode){
 				case 0:
 					this.radioButtonSobel.Checked=true;
 					break;

@@ -151,7 +151,7 @@ namespace com.bridenia.ARPLA
         public const int DIFFERENTIAL_FILTER_PREWITT = 1;
         public const int DIFFERENTIAL_FILTER_LAPLACIAN = 2;
         public const int DIFFERENTIAL_FILTER_NEIGHBORDIFF = 3;
-        private DiffrentalFilterClass dfc = new DifferentailFilterSobel();
+        private DifferentialFilterClass dfc = new DifferentialFilterSobel();
 
         private ImageAttributes imgAttribute = new ImageAttributes();
         private ColorMatrix colorMatrix = new ColorMatrix();
@@ -367,7 +367,7 @@ namespace com.bridenia.ARPLA
             set { differentialFilterMagParameter = value; }
         }
 
-        public int DifferentalFilterMode
+        public int DifferentialFilterMode
         {
             get { return differentialFilterMode; }
             set { differentialFilterMode = value; }
@@ -1200,20 +1200,20 @@ namespace com.bridenia.ARPLA
 
                 if (isLoggingEnable) logger.Info("Entering Preview mode.");
 
-                #region diffrentialFilter
+                #region differentialFilter
                 switch (differentialFilterMode)
                 {
                     case DIFFERENTIAL_FILTER_SOBEL:
-                        dfc = new DifferentailFilterSobel();
+                        dfc = new DifferentialFilterSobel();
                         break;
                     case DIFFERENTIAL_FILTER_PREWITT:
-                        dfc = new DifferentailFilterPrewitt();
+                        dfc = new DifferentialFilterPrewitt();
                         break;
                     case DIFFERENTIAL_FILTER_LAPLACIAN:
-                        dfc = new DifferentailFilterLaplacian();
+                        dfc = new DifferentialFilterLaplacian();
                         break;
                     case DIFFERENTIAL_FILTER_NEIGHBORDIFF:
-                        dfc = new DifferentailFilterNighborDiff();
+                        dfc = new DifferentialFilterNeighborDiff();
                         break;
                 }
                 #endregion
@@ -1407,20 +1407,20 @@ namespace com.bridenia.ARPLA
             activeCaptureDevice.IsUseTrim = isUseTrim; //000.5.3
             activeCaptureDevice.SrcImageInterpolationMode = srcImageInterpolationMode;
 
-            #region diffrentialFilter
+            #region differentialFilter
             switch (differentialFilterMode)
             {
                 case DIFFERENTIAL_FILTER_SOBEL:
-                    dfc = new DifferentailFilterSobel();
+                    dfc = new DifferentialFilterSobel();
                     break;
                 case DIFFERENTIAL_FILTER_PREWITT:
-                    dfc = new DifferentailFilterPrewitt();
+                    dfc = new DifferentialFilterPrewitt();
                     break;
                 case DIFFERENTIAL_FILTER_LAPLACIAN:
-                    dfc = new DifferentailFilterLaplacian();
+                    dfc = new DifferentialFilterLaplacian();
                     break;
                 case DIFFERENTIAL_FILTER_NEIGHBORDIFF:
-                    dfc = new DifferentailFilterNighborDiff();
+                    dfc = new DifferentialFilterNeighborDiff();
                     break;
             }
             #endregion
@@ -1775,12 +1775,12 @@ namespace com.bridenia.ARPLA
         }
 
         #region DifferentialFilters
-        private abstract class DiffrentalFilterClass
+        private abstract class DifferentialFilterClass
         {
             public abstract int calcValue(byte c1, byte c2, byte c3, byte c4, byte c5, byte c6, byte c7, byte c8, byte c9);
         }
 
-        private class DifferentailFilterSobel : DiffrentalFilterClass
+        private class DifferentialFilterSobel : DifferentialFilterClass
         {
             public override int calcValue(byte c1, byte c2, byte c3, byte c4, byte c5, byte c6, byte c7, byte c8, byte c9)
             {
@@ -1790,7 +1790,7 @@ namespace com.bridenia.ARPLA
             }
         }
 
-        private class DifferentailFilterPrewitt : DiffrentalFilterClass
+        private class DifferentialFilterPrewitt : DifferentialFilterClass
         {
             public override int calcValue(byte c1, byte c2, byte c3, byte c4, byte c5, byte c6, byte c7, byte c8, byte c9)
             {
@@ -1800,7 +1800,7 @@ namespace com.bridenia.ARPLA
             }
         }
 
-        private class DifferentailFilterLaplacian : DiffrentalFilterClass
+        private class DifferentialFilterLaplacian : DifferentialFilterClass
         {
             public override int calcValue(byte c1, byte c2, byte c3, byte c4, byte c5, byte c6, byte c7, byte c8, byte c9)
             {
@@ -1809,7 +1809,7 @@ namespace com.bridenia.ARPLA
             }
         }
 
-        private class DifferentailFilterNighborDiff : DiffrentalFilterClass
+        private class DifferentialFilterNeighborDiff : DifferentialFilterClass
         {
             public override int calcValue(byte c1, byte c2, byte c3, byte c4, byte c5, byte c6, byte c7, byte c8, byte c9)
             {

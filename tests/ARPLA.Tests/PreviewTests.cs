@@ -146,7 +146,7 @@ namespace com.bridenia.ARPLA.Tests
         public void DifferentialFiltersOnAPatchAndChosenInTheConfiguration()
         {
             byte[] patch = { 10, 20, 30, 40, 50, 60, 70, 80, 95 };
-            var expected = new[] { Tuple.Create("DifferentailFilterSobel", 259), Tuple.Create("DifferentailFilterPrewitt", 196), Tuple.Create("DifferentailFilterLaplacian", 5), Tuple.Create("DifferentailFilterNighborDiff", 40) };
+            var expected = new[] { Tuple.Create("DifferentialFilterSobel", 259), Tuple.Create("DifferentialFilterPrewitt", 196), Tuple.Create("DifferentialFilterLaplacian", 5), Tuple.Create("DifferentialFilterNeighborDiff", 40) };
             using (Dialogs dialogs = new Dialogs())
             {
                 FormARPLA form = StartPreview(dialogs, Bands(Color.Gray));
