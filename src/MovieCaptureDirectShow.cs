@@ -212,7 +212,7 @@ namespace com.bridenia.ARPLA
 
         public void DisplayStreamProperty(IntPtr inHandle)
         {
-            camera.dispplayProperty(inHandle);
+            camera.displayProperty(inHandle);
         }
 
         /// <summary>

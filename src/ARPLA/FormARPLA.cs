@@ -29,7 +29,7 @@ namespace com.bridenia.ARPLA
         public const int STATUS_NOT_GUIDE = 0;
         public const int STATUS_GET_DARK_FRAME = 8;
         public const int CAPTURE_STATUS_IDLE = 0;
-        public const int CAPTURE_STATUS_STIL_CAPTURING = 1;
+        public const int CAPTURE_STATUS_STILL_CAPTURING = 1;
         public const int CAPTURE_STATUS_MOVIE_CAPTURING = 2;
         private const int STATUS_DARK_CAPTURE_PREVIOUS = 0;
         private const int STATUS_DARK_CAPTURE_PREVIOUS2 = 1;
@@ -76,7 +76,7 @@ namespace com.bridenia.ARPLA
         public static string appdataDir = "";
         public static string defaultMovieDir = "";
 
-        private int virticalScaleParameter = 5;
+        private int verticalScaleParameter = 5;
         private int differentialFilterMagParameter = 2;
         private int colorShiftValue = 1;
         private long imageMatrixSize = 0L;
@@ -92,7 +92,7 @@ namespace com.bridenia.ARPLA
         private bool isHistgramBrightness = true;
         private bool isCountDownTimer = false;
 
-        private bool isSatulated = false;
+        private bool isSaturated = false;
 
         private readonly byte[] colorMappingBlueArray =
         {
@@ -570,7 +570,7 @@ namespace com.bridenia.ARPLA
             toolStripStatusLabelStreamProperty.Text = activeCaptureDevice.ImageWidth + "x" + activeCaptureDevice.ImageHeight;
             
             //Vertical Scale
-            labelVirticalScale.Text = (HISTGRAM_HEIGHT << virticalScaleParameter).ToString();
+            labelVirticalScale.Text = (HISTGRAM_HEIGHT << verticalScaleParameter).ToString();
 
 #region ColorChanger
             switch (colorShiftValue)
@@ -792,7 +792,7 @@ namespace com.bridenia.ARPLA
                 currentBmp.Dispose();
                 tmpMovingBmp.Dispose();
 
-                if (captureStatus == CAPTURE_STATUS_STIL_CAPTURING)
+                if (captureStatus == CAPTURE_STATUS_STILL_CAPTURING)
                 {
                     int offsetBrightness = 0;
                     double ratioBrightness = 1.0;
@@ -846,7 +846,7 @@ namespace com.bridenia.ARPLA
 
                     long tmpFrameMatrix = imageMatrixSize * frameCounter;
 
-                    isSatulated = false;
+                    isSaturated = false;
                     //Check to the end of image.
                     for (int i = 0; i < IMAGE_HEIGHT; i++)
                     {
@@ -862,7 +862,7 @@ namespace com.bridenia.ARPLA
                             //Check whether saturated
                             if (byteArray[xyMatrix] == MAX_BRIGHTNESS || byteArray[(xyMatrix + 1)] == MAX_BRIGHTNESS || byteArray[(xyMatrix + 2)] == MAX_BRIGHTNESS)
                             {
-                                isSatulated = true;
+                                isSaturated = true;
                             }
 
                             long grayAverageBrightness = rgbMovingAverageArray[xyMatrixGray] >> 8;
@@ -960,7 +960,7 @@ namespace com.bridenia.ARPLA
                     {
                         if (tmpHistRArray[i] != 0)
                         {
-                            gHistgramR.DrawLine(penArray[rgb], i, 99, i, 98 - (tmpHistRArray[i] >> virticalScaleParameter));
+                            gHistgramR.DrawLine(penArray[rgb], i, 99, i, 98 - (tmpHistRArray[i] >> verticalScaleParameter));
                         }
                     }
                     
@@ -1071,7 +1071,7 @@ namespace com.bridenia.ARPLA
             {
                 frameCounter = 1;
                 labelMaxBrightnessValue.Text = maxBrightness.ToString();
-                if (isSatulated)
+                if (isSaturated)
                 {
                     labelMaxBrightnessValue.BackColor = Color.Red;
                     labelMaxBrightnessValue.ForeColor = Color.Black;
@@ -1224,7 +1224,7 @@ namespace com.bridenia.ARPLA
                 isCameraEnable = true;
                 buttonCameraStart.Text = ResourceARPLA.TextButtonStopCamera;
                 buttonMovieCapture.Enabled = true;
-                captureStatus = CAPTURE_STATUS_STIL_CAPTURING;
+                captureStatus = CAPTURE_STATUS_STILL_CAPTURING;
                 labelStatus.Text = ResourceARPLA.TextStatusPreview;
                 labelStatus.BackColor = Color.Aqua;
                 buttonCameraStart.Enabled = true;
@@ -1275,7 +1275,7 @@ namespace com.bridenia.ARPLA
         //Recording or Stop Recording
         private void buttonMovieCapture_Click(object sender, EventArgs e)
         {
-            if (captureStatus == CAPTURE_STATUS_STIL_CAPTURING)
+            if (captureStatus == CAPTURE_STATUS_STILL_CAPTURING)
             {
                 StartRecording();
             }
@@ -1359,7 +1359,7 @@ namespace com.bridenia.ARPLA
             activeCaptureDevice.StopMovieCapture();
             timerMain.Interval = cycleTime;
 
-            captureStatus = CAPTURE_STATUS_STIL_CAPTURING;
+            captureStatus = CAPTURE_STATUS_STILL_CAPTURING;
             labelStatus.Text = ResourceARPLA.TextStatusPreview;
             labelStatus.BackColor = Color.Aqua;
 
@@ -1504,12 +1504,12 @@ namespace com.bridenia.ARPLA
 
         private void buttonChangeScale_Click(object sender, EventArgs e)
         {
-            virticalScaleParameter--;
-            if (virticalScaleParameter < 1)
+            verticalScaleParameter--;
+            if (verticalScaleParameter < 1)
             {
-                virticalScaleParameter = 8;
+                verticalScaleParameter = 8;
             }
-            labelVirticalScale.Text = (HISTGRAM_HEIGHT << virticalScaleParameter).ToString();
+            labelVirticalScale.Text = (HISTGRAM_HEIGHT << verticalScaleParameter).ToString();
         }
 
         private void radioButtonHistgramBrightness_CheckedChanged(object sender, EventArgs e)

@@ -149,7 +149,7 @@ namespace com.bridenia.ARPLA
 		}
 
         // ビデオデバイスのプロパティページを開く
-        public void dispplayProperty(IntPtr inHandle) {
+        public void displayProperty(IntPtr inHandle) {
 			DsUtils.ShowCapPinDialog(captureGraphBuilder_, captureFilter_,inHandle );
 		}
 
@@ -403,7 +403,7 @@ namespace com.bridenia.ARPLA
                 graphBuilder_.RemoveFilter(muxFilter);
                 graphBuilder_.RemoveFilter((IBaseFilter)sinkFilter);
 				this.disconnectMovie();
-				if (!this.reconnectStil()) 
+				if (!this.reconnectStill()) 
                     System.Windows.Forms.MessageBox.Show(
                         "Cannot reconnect Still",
                         "ERROR",
@@ -482,7 +482,7 @@ namespace com.bridenia.ARPLA
 		}
 		
 		// キャプチャ用にフィルタを再度接続
-		private bool  reconnectStil() {
+		private bool  reconnectStill() {
 			try {
 				// Add Capture filter to our graph.
 				int hr = graphBuilder_.AddFilter(captureFilter_, "Video Capture Device");
