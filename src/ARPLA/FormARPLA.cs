@@ -89,7 +89,7 @@ namespace com.bridenia.ARPLA
         private readonly Pen[] penArray = { new Pen(Color.Blue), new Pen(Color.Lime), new Pen(Color.Red), new Pen(Color.Orange), new Pen(Color.Yellow), new Pen(Color.Violet) };
         private bool isUseDifferentialFilter = false;
         private bool isDisplayGrid = false;
-        private bool isHistgramBrightness = true;
+        private bool isHistogramBrightness = true;
         private bool isCountDownTimer = false;
 
         private bool isSaturated = false;
@@ -162,9 +162,9 @@ namespace com.bridenia.ARPLA
         public const int COLOR_SHIFT_GREEN = 1;
         public const int COLOR_SHIFT_BLUE = 0;
         public const int MAX_BRIGHTNESS = 255;
-        public const int HISTGRAM_WIDTH = 128;
+        public const int HISTOGRAM_WIDTH = 128;
 
-        public const int HISTGRAM_HEIGHT = 100;
+        public const int HISTOGRAM_HEIGHT = 100;
         public const string WAVE_FILE_EXPOSURE_FINISHED = "30.wav";
 
         private string gridImagePath = "";
@@ -184,7 +184,7 @@ namespace com.bridenia.ARPLA
         private const int COLOR_MAP_NUMBER = 16;
         private const byte ALPHA_CHANNEL_NON_TRANSPARENT = 255;
         private Bitmap targetBmp;
-        private static Pen penHistgramFrame;
+        private static Pen penHistogramFrame;
         private IContainer components = null;
         private PictureBox pictureBoxMain;
         private Panel previewPanel;
@@ -442,8 +442,8 @@ namespace com.bridenia.ARPLA
 
             imageMatrixSize = IMAGE_WIDTH * IMAGE_HEIGHT;
 
-            penHistgramFrame = new System.Drawing.Pen(System.Drawing.Color.FromArgb(System.Drawing.SystemColors.Control.R ^ MAX_BRIGHTNESS, SystemColors.Control.G ^ MAX_BRIGHTNESS, SystemColors.Control.B ^ MAX_BRIGHTNESS));
-            penHistgramFrame.DashStyle = DashStyle.Dash;
+            penHistogramFrame = new System.Drawing.Pen(System.Drawing.Color.FromArgb(System.Drawing.SystemColors.Control.R ^ MAX_BRIGHTNESS, SystemColors.Control.G ^ MAX_BRIGHTNESS, SystemColors.Control.B ^ MAX_BRIGHTNESS));
+            penHistogramFrame.DashStyle = DashStyle.Dash;
 
             pictureBoxMain.Image = new Bitmap(IMAGE_WIDTH, IMAGE_HEIGHT);
             
@@ -570,7 +570,7 @@ namespace com.bridenia.ARPLA
             toolStripStatusLabelStreamProperty.Text = activeCaptureDevice.ImageWidth + "x" + activeCaptureDevice.ImageHeight;
             
             //Vertical Scale
-            labelVirticalScale.Text = (HISTGRAM_HEIGHT << verticalScaleParameter).ToString();
+            labelVirticalScale.Text = (HISTOGRAM_HEIGHT << verticalScaleParameter).ToString();
 
 #region ColorChanger
             switch (colorShiftValue)
@@ -797,7 +797,7 @@ namespace com.bridenia.ARPLA
                     int offsetBrightness = 0;
                     double ratioBrightness = 1.0;
 
-                    int[] tmpHistRArray = new int[HISTGRAM_WIDTH];
+                    int[] tmpHistRArray = new int[HISTOGRAM_WIDTH];
 
                     int pixelContrast_BxG = 0;
                     int pixelContrast_BxR = 0;
@@ -839,7 +839,7 @@ namespace com.bridenia.ARPLA
                         {
                             if (byteArray[(i + COLOR_SHIFT_RED)] != 0)
                             {
-                                byteArray[(i + COLOR_SHIFT_RED)] = (byte)(byteArray[(i + COLOR_SHIFT_RED)] / 2 - byteArray[i] / 2 + HISTGRAM_WIDTH);
+                                byteArray[(i + COLOR_SHIFT_RED)] = (byte)(byteArray[(i + COLOR_SHIFT_RED)] / 2 - byteArray[i] / 2 + HISTOGRAM_WIDTH);
                             }
                         }
                     }
@@ -914,7 +914,7 @@ namespace com.bridenia.ARPLA
                                 frameContrast = Math.Max(frameContrast, pixelContrast_BxO);
                                 frameContrast = Math.Max(frameContrast, pixelContrast_GxO);
                             }
-                            if (isHistgramBrightness)
+                            if (isHistogramBrightness)
                             {
                                 tmpHistRArray[grayAverageBrightness >> 1]++;
                             }
@@ -941,7 +941,7 @@ namespace com.bridenia.ARPLA
                         }
                         else
                         {
-                            if (isHistgramBrightness)
+                            if (isHistogramBrightness)
                             {
                                 rgb = colorShiftValue;
                             }
@@ -952,23 +952,23 @@ namespace com.bridenia.ARPLA
                         }
                     }
 
-                    Image oldHistgram = pictureBoxHistgramR.Image;
-                    pictureBoxHistgramR.Image = new Bitmap(HISTGRAM_WIDTH, HISTGRAM_HEIGHT);
-                    if (oldHistgram != null) oldHistgram.Dispose();
-                    Graphics gHistgramR = Graphics.FromImage(pictureBoxHistgramR.Image);
+                    Image oldHistogram = pictureBoxHistgramR.Image;
+                    pictureBoxHistgramR.Image = new Bitmap(HISTOGRAM_WIDTH, HISTOGRAM_HEIGHT);
+                    if (oldHistogram != null) oldHistogram.Dispose();
+                    Graphics gHistogramR = Graphics.FromImage(pictureBoxHistgramR.Image);
                     for (int i = 0; i < 128; i++)
                     {
                         if (tmpHistRArray[i] != 0)
                         {
-                            gHistgramR.DrawLine(penArray[rgb], i, 99, i, 98 - (tmpHistRArray[i] >> verticalScaleParameter));
+                            gHistogramR.DrawLine(penArray[rgb], i, 99, i, 98 - (tmpHistRArray[i] >> verticalScaleParameter));
                         }
                     }
                     
                     //Draw Histgram's side frame
-                    gHistgramR.DrawLine(penHistgramFrame, 31, 0, 31, 98);
-                    gHistgramR.DrawLine(penHistgramFrame, 63, 0, 63, 98);
-                    gHistgramR.DrawLine(penHistgramFrame, 95, 0, 95, 98);
-                    gHistgramR.Dispose();
+                    gHistogramR.DrawLine(penHistogramFrame, 31, 0, 31, 98);
+                    gHistogramR.DrawLine(penHistogramFrame, 63, 0, 63, 98);
+                    gHistogramR.DrawLine(penHistogramFrame, 95, 0, 95, 98);
+                    gHistogramR.Dispose();
 
                     if (frameBrightness > maxBrightness)
                     {
@@ -999,9 +999,9 @@ namespace com.bridenia.ARPLA
                                 }
 
                                 #region AutoPeak
-                                if (tmpv >= holdMaxContrast * peakRatio / HISTGRAM_HEIGHT)
+                                if (tmpv >= holdMaxContrast * peakRatio / HISTOGRAM_HEIGHT)
                                 {
-                                    if (tmpv >= holdMaxContrast * ((HISTGRAM_HEIGHT + peakRatio) / 2) / HISTGRAM_HEIGHT)
+                                    if (tmpv >= holdMaxContrast * ((HISTOGRAM_HEIGHT + peakRatio) / 2) / HISTOGRAM_HEIGHT)
                                     {
                                         tmpDifferentialByteArray[xyMatrix] = 0; //blue
                                         tmpDifferentialByteArray[(xyMatrix + 1)] = 0;
@@ -1266,7 +1266,7 @@ namespace com.bridenia.ARPLA
                 labelStatus.BackColor = Color.FromArgb(211, 211, 211);
 
                 pictureBoxMain.Image = new Bitmap(IMAGE_WIDTH, IMAGE_HEIGHT);
-                pictureBoxHistgramR.Image = new Bitmap(HISTGRAM_WIDTH, HISTGRAM_HEIGHT);
+                pictureBoxHistgramR.Image = new Bitmap(HISTOGRAM_WIDTH, HISTOGRAM_HEIGHT);
 
                 buttonCameraStart.Enabled = true;
             }
@@ -1306,7 +1306,7 @@ namespace com.bridenia.ARPLA
             numericUpDownCoount.Enabled = false;
             radioButtonRawImage.Checked = false;
             
-            pictureBoxHistgramR.Image = new Bitmap(HISTGRAM_WIDTH, HISTGRAM_HEIGHT);
+            pictureBoxHistgramR.Image = new Bitmap(HISTOGRAM_WIDTH, HISTOGRAM_HEIGHT);
 
             activeCaptureDevice.Stop();
             System.Threading.Thread.Sleep(200);
@@ -1399,7 +1399,7 @@ namespace com.bridenia.ARPLA
 
             holdMaxContrast = 1; //000.5.3
 
-            System.Threading.Thread.Sleep(HISTGRAM_HEIGHT);
+            System.Threading.Thread.Sleep(HISTOGRAM_HEIGHT);
 
             FormConfig frmConfig = new FormConfig(this);
             frmConfig.ShowDialog();
@@ -1509,7 +1509,7 @@ namespace com.bridenia.ARPLA
             {
                 verticalScaleParameter = 8;
             }
-            labelVirticalScale.Text = (HISTGRAM_HEIGHT << verticalScaleParameter).ToString();
+            labelVirticalScale.Text = (HISTOGRAM_HEIGHT << verticalScaleParameter).ToString();
         }
 
         private void radioButtonHistgramBrightness_CheckedChanged(object sender, EventArgs e)
@@ -1528,10 +1528,10 @@ namespace com.bridenia.ARPLA
             if (isCameraEnable)
             {
                 buttonCameraStart.PerformClick();
-                System.Threading.Thread.Sleep(HISTGRAM_HEIGHT);
+                System.Threading.Thread.Sleep(HISTOGRAM_HEIGHT);
             }
             activeCaptureDevice.Inactivate();
-            System.Threading.Thread.Sleep(HISTGRAM_HEIGHT);
+            System.Threading.Thread.Sleep(HISTOGRAM_HEIGHT);
             activeCaptureDevice.Activate(numberOfActiveCaptureDevice, previewPanel, IMAGE_WIDTH, IMAGE_HEIGHT, this.Handle);
 
             toolStripStatusLabelStreamProperty.Text = activeCaptureDevice.ImageWidth + "x" + activeCaptureDevice.ImageHeight;
