@@ -21,7 +21,7 @@ namespace com.bridenia.ARPLA
 			InitializeComponent();
 
 			loadConfig();
-            this.labelProductName.Text = "ARPLA ver. 0.5.5";
+            this.labelProductName.Text = "ARPLA ver. " + FormARPLA.VERSION_STRING;
 		}
 		/// <summary>
 		/// 設定情報 を設定．
@@ -56,16 +56,16 @@ namespace com.bridenia.ARPLA
 			//ラプラシアンフィルタの係数 の設定．
 			parent.LaplacianFilterMagParameter=this.trackBarLaplacianFilterMag.Value;
 			if(this.radioButtonSobel.Checked){
-				parent.DifferentialFilterMode=0;
+				parent.DifferentialFilterMode=FormARPLA.DIFFERENTIAL_FILTER_SOBEL;
 			}
 			if(this.radioButtonPrewitt.Checked){
-				parent.DifferentialFilterMode=1;
+				parent.DifferentialFilterMode=FormARPLA.DIFFERENTIAL_FILTER_PREWITT;
 			}
 			if(this.radioButtonLaplacian.Checked){
-				parent.DifferentialFilterMode=2;
+				parent.DifferentialFilterMode=FormARPLA.DIFFERENTIAL_FILTER_LAPLACIAN;
 			}
 			if(this.radioButtonNeighborDiff.Checked){
-				parent.DifferentialFilterMode=3;
+				parent.DifferentialFilterMode=FormARPLA.DIFFERENTIAL_FILTER_NEIGHBORDIFF;
 			}
 			//懐中電灯モードの変換比 の設定．
 			parent.PeakRatio=this.trackBarPeakRatio.Value;
@@ -87,11 +87,11 @@ namespace com.bridenia.ARPLA
 			parent.AviFileNamePrefix=textBoxFileNamePrefix.Text;
 			//Aviファイル名：suffix
 			if(this.radioButtonStartTime.Checked){
-				parent.AviFileNameSuffix=0;
+				parent.AviFileNameSuffix=FormARPLA.FILENAME_SUFFIX_START_TIME;
 			}else if(radioButtonFinishTime.Checked){
-				parent.AviFileNameSuffix=1;
+				parent.AviFileNameSuffix=FormARPLA.FILENAME_SUFFIX_FINISH_TIME;
 			}else{
-				parent.AviFileNameSuffix=2;
+				parent.AviFileNameSuffix=FormARPLA.FILENAME_SUFFIX_INTERMEDIATE_TIME;
 			}
 			//avi圧縮 を設定．
 			parent.IsEnableCompressor=checkBoxIsEnableCompressor.Checked;
@@ -156,16 +156,16 @@ namespace com.bridenia.ARPLA
 			this.labelLaplacianFilterMagValue.Text=parent.LaplacianFilterMagParameter.ToString();
 			//微分フィルタ の設定．
 			switch(parent.DifferentialFilterMode){
-				case 0:
+				case FormARPLA.DIFFERENTIAL_FILTER_SOBEL:
 					this.radioButtonSobel.Checked=true;
 					break;
-				case 1:
+				case FormARPLA.DIFFERENTIAL_FILTER_PREWITT:
 					this.radioButtonPrewitt.Checked=true;
 					break;
-				case 2:
+				case FormARPLA.DIFFERENTIAL_FILTER_LAPLACIAN:
 					this.radioButtonLaplacian.Checked=true;
 					break;
-				case 3:
+				case FormARPLA.DIFFERENTIAL_FILTER_NEIGHBORDIFF:
 					this.radioButtonNeighborDiff.Checked=true;
 					break;
 			}
@@ -184,13 +184,13 @@ namespace com.bridenia.ARPLA
 			textBoxFileNamePrefix.Text=parent.AviFileNamePrefix;
 			//Aviファイル名：suffix
 			switch(parent.AviFileNameSuffix){
-				case 0:
+				case FormARPLA.FILENAME_SUFFIX_START_TIME:
 					this.radioButtonStartTime.Checked=true;
 					break;
-				case 1:
+				case FormARPLA.FILENAME_SUFFIX_FINISH_TIME:
 					this.radioButtonFinishTime.Checked=true;
 					break;
-				case 2:
+				case FormARPLA.FILENAME_SUFFIX_INTERMEDIATE_TIME:
 					this.radioButtonIntermediate.Checked=true;
 					break;
 			}

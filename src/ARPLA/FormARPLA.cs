@@ -78,7 +78,7 @@ namespace com.bridenia.ARPLA
 
         private int verticalScaleParameter = 5;
         private int differentialFilterMagParameter = 2;
-        private int colorShiftValue = 1;
+        private int colorShiftValue = COLOR_SHIFT_GREEN;
         private long imageMatrixSize = 0L;
         private int logLevel = 0;
         private bool isAutoContrast = false;
@@ -116,7 +116,7 @@ namespace com.bridenia.ARPLA
         private string compressorString = "";
         private string aviFilePath = "./";
         private string aviFileNamePrefix = "ARPLA";
-        private int aviFileNameSuffix = 0;
+        private int aviFileNameSuffix = FILENAME_SUFFIX_START_TIME;
         public const int FILENAME_SUFFIX_START_TIME = 0;
 
         public const int FILENAME_SUFFIX_FINISH_TIME = 1;
@@ -136,8 +136,8 @@ namespace com.bridenia.ARPLA
 
         private int zoomXPosition = 320;
         private int zoomYPosition = 240;
-        private int zoomWidth = 640;
-        private int zoomHeight = 480;
+        private int zoomWidth = IMAGE_WIDTH;
+        private int zoomHeight = IMAGE_HEIGHT;
         private int zoomMode = ZOOMx1;
         public const int ZOOMx1 = 0;
         public const int ZOOMx2 = 1;
@@ -839,7 +839,7 @@ namespace com.bridenia.ARPLA
                         {
                             if (byteArray[(i + COLOR_SHIFT_RED)] != 0)
                             {
-                                byteArray[(i + COLOR_SHIFT_RED)] = (byte)(byteArray[(i + COLOR_SHIFT_RED)] / 2 - byteArray[i] / 2 + HISTOGRAM_WIDTH);
+                                byteArray[(i + COLOR_SHIFT_RED)] = (byte)(byteArray[(i + COLOR_SHIFT_RED)] / 2 - byteArray[i] / 2 + 128);
                             }
                         }
                     }
@@ -956,7 +956,7 @@ namespace com.bridenia.ARPLA
                     pictureBoxHistgramR.Image = new Bitmap(HISTOGRAM_WIDTH, HISTOGRAM_HEIGHT);
                     if (oldHistogram != null) oldHistogram.Dispose();
                     Graphics gHistogramR = Graphics.FromImage(pictureBoxHistgramR.Image);
-                    for (int i = 0; i < 128; i++)
+                    for (int i = 0; i < HISTOGRAM_WIDTH; i++)
                     {
                         if (tmpHistRArray[i] != 0)
                         {
@@ -999,21 +999,21 @@ namespace com.bridenia.ARPLA
                                 }
 
                                 #region AutoPeak
-                                if (tmpv >= holdMaxContrast * peakRatio / HISTOGRAM_HEIGHT)
+                                if (tmpv >= holdMaxContrast * peakRatio / 100)
                                 {
-                                    if (tmpv >= holdMaxContrast * ((HISTOGRAM_HEIGHT + peakRatio) / 2) / HISTOGRAM_HEIGHT)
+                                    if (tmpv >= holdMaxContrast * ((100 + peakRatio) / 2) / 100)
                                     {
                                         tmpDifferentialByteArray[xyMatrix] = 0; //blue
                                         tmpDifferentialByteArray[(xyMatrix + 1)] = 0;
                                         tmpDifferentialByteArray[(xyMatrix + 2)] = MAX_BRIGHTNESS; //red
-                                        tmpDifferentialByteArray[(xyMatrix + 3)] = MAX_BRIGHTNESS;
+                                        tmpDifferentialByteArray[(xyMatrix + 3)] = ALPHA_CHANNEL_NON_TRANSPARENT;
                                     }
                                     else
                                     {
                                         tmpDifferentialByteArray[xyMatrix] = 0;
                                         tmpDifferentialByteArray[(xyMatrix + 1)] = 128;//green
                                         tmpDifferentialByteArray[(xyMatrix + 2)] = MAX_BRIGHTNESS;
-                                        tmpDifferentialByteArray[(xyMatrix + 3)] = MAX_BRIGHTNESS;
+                                        tmpDifferentialByteArray[(xyMatrix + 3)] = ALPHA_CHANNEL_NON_TRANSPARENT;
                                     }
                                 }
                                 else //arpla original.raw image
@@ -1263,7 +1263,7 @@ namespace com.bridenia.ARPLA
                 buttonMovieCapture.Enabled = false;
                 captureStatus = CAPTURE_STATUS_IDLE;
                 labelStatus.Text = ResourceARPLA.TextStatusIdle;
-                labelStatus.BackColor = Color.FromArgb(211, 211, 211);
+                labelStatus.BackColor = Color.LightGray;
 
                 pictureBoxMain.Image = new Bitmap(IMAGE_WIDTH, IMAGE_HEIGHT);
                 pictureBoxHistgramR.Image = new Bitmap(HISTOGRAM_WIDTH, HISTOGRAM_HEIGHT);
@@ -1399,7 +1399,7 @@ namespace com.bridenia.ARPLA
 
             holdMaxContrast = 1; //000.5.3
 
-            System.Threading.Thread.Sleep(HISTOGRAM_HEIGHT);
+            System.Threading.Thread.Sleep(100);
 
             FormConfig frmConfig = new FormConfig(this);
             frmConfig.ShowDialog();
@@ -1528,10 +1528,10 @@ namespace com.bridenia.ARPLA
             if (isCameraEnable)
             {
                 buttonCameraStart.PerformClick();
-                System.Threading.Thread.Sleep(HISTOGRAM_HEIGHT);
+                System.Threading.Thread.Sleep(100);
             }
             activeCaptureDevice.Inactivate();
-            System.Threading.Thread.Sleep(HISTOGRAM_HEIGHT);
+            System.Threading.Thread.Sleep(100);
             activeCaptureDevice.Activate(numberOfActiveCaptureDevice, previewPanel, IMAGE_WIDTH, IMAGE_HEIGHT, this.Handle);
 
             toolStripStatusLabelStreamProperty.Text = activeCaptureDevice.ImageWidth + "x" + activeCaptureDevice.ImageHeight;

@@ -671,7 +671,7 @@ namespace com.bridenia.ARPLA
                     Marshal.ThrowExceptionForHR(hr);
                 }
 				// CaptureFilterのプロパティページを開く
-                if (inHandle != (System.IntPtr)0) {
+                if (inHandle != IntPtr.Zero) {
                     DsUtils.ShowCapPinDialog(captureGraphBuilder_, captureFilter_, inHandle);
                 }
 				AMMediaType mediaType = new AMMediaType();
