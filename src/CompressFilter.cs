@@ -27,10 +27,9 @@ namespace com.bridenia.ARPLA
 
         public void createBaseFilter()
         {
-            System.Runtime.InteropServices.ComTypes.IMoniker m = device_.Mon;
             Guid baseGuid = typeof(IBaseFilter).GUID;
             object objfilter = null;
-            m.BindToObject(null, null, ref baseGuid, out objfilter);
+            device_.Mon.BindToObject(null, null, ref baseGuid, out objfilter);
             baseFilter = (IBaseFilter)objfilter;
         }
     }

@@ -175,7 +175,7 @@ namespace com.bridenia.ARPLA
 
 			//グリッド画像 の設定．
 			checkBoxIsUseFromCurrentScreen.Checked=parent.IsFromScreen;
-			numericUpDownTransparancy.Value=(decimal)parent.TransparencyValue;
+			numericUpDownTransparancy.Value=parent.TransparencyValue;
 			textBoxGridImagePath.Text=parent.TargetImagePath;
 
 			//Aviファイルの保存先
@@ -381,9 +381,7 @@ namespace com.bridenia.ARPLA
 				openFileDialog.InitialDirectory=Path.GetDirectoryName(this.textBoxGridImagePath.Text);
 			}
 			if(openFileDialog.ShowDialog()== DialogResult.OK) {
-				string name = openFileDialog.FileName;
-				string fileName = Path.GetFileName(name);
-				this.textBoxGridImagePath.Text = name;
+				this.textBoxGridImagePath.Text = openFileDialog.FileName;
 			}
 			openFileDialog.Dispose();
 		}

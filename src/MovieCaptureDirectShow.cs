@@ -240,8 +240,7 @@ namespace com.bridenia.ARPLA
             {
                 if (dev != null)
                 {
-                    CaptureDevice cdev = new CaptureDevice(dev);
-                    deviceList.Add(cdev);
+                    deviceList.Add(new CaptureDevice(dev));
                 }
             }
             if (deviceList.Count == 0)
@@ -270,8 +269,7 @@ namespace com.bridenia.ARPLA
             {
                 if (dev != null)
                 {
-                    CompressFilter comp = new CompressFilter(dev);
-                    compList.Add(comp);
+                    compList.Add(new CompressFilter(dev));
                 }
             }
             if (compList.Count == 0)
@@ -290,7 +288,6 @@ namespace com.bridenia.ARPLA
         {
             // Get the ISpecifyPropertyPages for the filter
             DsCAUUID caGUID;
-            caGUID = new DsCAUUID();
             int hr = this.camera.SpecifyPropertyPages.GetPages(out caGUID);
             if (hr != 0)
                 Marshal.ThrowExceptionForHR(hr);

@@ -483,7 +483,6 @@ namespace com.bridenia.ARPLA
             }
 
             List<string> deviceNameList = new List<string>();
-            List<int> deviceIdList = new List<int>();
             List<string> compressorNameList = new List<string>();
 
             MovieCaptureDirectShow captureDevice = new MovieCaptureDirectShow();
@@ -824,7 +823,7 @@ namespace com.bridenia.ARPLA
                         offsetBrightness = vMin;
                         if (vMax > vMin)
                         {
-                            ratioBrightness = (double)MAX_BRIGHTNESS / ((double)vMax - (double)vMin);
+                            ratioBrightness = (double)MAX_BRIGHTNESS / (vMax - vMin);
                         }
                         else
                         {
@@ -1454,9 +1453,7 @@ namespace com.bridenia.ARPLA
 
         private void FormARPLA_FormClosing(object sender, FormClosingEventArgs e)
         {
-            DialogResult dr;
-            dr = MessageBox.Show(ResourceARPLA.MsgExitARPLA, ResourceARPLA.CaptionConfirm, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            if (dr == DialogResult.Yes)
+            if (MessageBox.Show(ResourceARPLA.MsgExitARPLA, ResourceARPLA.CaptionConfirm, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 SaveConfig();
                 if (isLoggingEnable) logger.Info("Terminating ARPLA.");
@@ -1556,9 +1553,7 @@ namespace com.bridenia.ARPLA
                     byte brightness = 0;
                     try
                     {
-                        Bitmap bmp = (Bitmap)pictureBoxMain.Image;
-                        Color color = bmp.GetPixel(e.X, e.Y);
-                        brightness = color.B;
+                        brightness = ((Bitmap)pictureBoxMain.Image).GetPixel(e.X, e.Y).B;
                         labelBrightnessOfPixel.Text = brightness.ToString();
                     }
                     catch (Exception exc)

@@ -209,7 +209,7 @@ namespace com.bridenia.ARPLA
 
 				// バイトデータにキャプチャ画像を取得
 				GCHandle pinnedObject = GCHandle.Alloc(byteData, GCHandleType.Pinned);
-                IntPtr addrData = (IntPtr)pinnedObject.AddrOfPinnedObject();
+                IntPtr addrData = pinnedObject.AddrOfPinnedObject();
                 sampleGrabber_.GetCurrentBuffer(ref bufLen, addrData);
 
 				// Bitmap作成
@@ -237,8 +237,8 @@ namespace com.bridenia.ARPLA
 						case IMAGE_SIZE_LARGE:
 							if(isUseTrim){
 								// 中央切りだし
-								int x = (int)(w - 640) >> 1;
-								int y = (int)(h - 480) >> 1;
+								int x = (w - 640) >> 1;
+								int y = (h - 480) >> 1;
 								Rectangle rect = new Rectangle(x, y, 640, 480);
 								Bitmap bitmapN = bitmap.Clone(rect, bitmap.PixelFormat);
 								bitmap.Dispose();
@@ -269,7 +269,7 @@ namespace com.bridenia.ARPLA
 					try {
 						g.FillRectangle(new SolidBrush(Color.Black), 0, 0, width_, height_);
 					} finally {
-						if (g != null) ((IDisposable)g).Dispose();
+						if (g != null) g.Dispose();
 					}
 				}
 			}else{
@@ -281,7 +281,7 @@ namespace com.bridenia.ARPLA
 				try {
 					g.FillRectangle(Brushes.Black, 0, 0, width_, height_);
 				} finally {
-					if (g != null) ((IDisposable)g).Dispose();
+					if (g != null) g.Dispose();
 				}
 			}
 
