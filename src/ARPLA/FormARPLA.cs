@@ -44,7 +44,7 @@ namespace com.bridenia.ARPLA
         public static readonly ILog logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private Stopwatch sw = new Stopwatch();
-        private Stopwatch gsw = new Stopwatch();
+        private Stopwatch recordingStopwatch = new Stopwatch();
 
         private bool isCameraEnable = false;
         private bool isEnableCompressorFilter = false;
@@ -694,23 +694,23 @@ namespace com.bridenia.ARPLA
         {
             if (captureStatus == CAPTURE_STATUS_MOVIE_CAPTURING)
             {
-                long gsw_time = gsw.ElapsedMilliseconds;
+                long recordingMsec = recordingStopwatch.ElapsedMilliseconds;
                 if (isCountDownTimer)
                 {
-                    labelTime.Text = ((1000 + timerLimitmsec - gsw_time) / 1000).ToString();
+                    labelTime.Text = ((1000 + timerLimitmsec - recordingMsec) / 1000).ToString();
                 }
                 else
                 {
-                    labelTime.Text = (gsw_time / 1000).ToString(); //秒単位
+                    labelTime.Text = (recordingMsec / 1000).ToString(); //秒単位
                 }
 
                 //Continue multiple-exposure capture
-                if (gsw.ElapsedMilliseconds > timerLimitmsec)
+                if (recordingStopwatch.ElapsedMilliseconds > timerLimitmsec)
                 {
                     if (isLoggingEnable) logger.Info("Stopping Recording for set time comes.");
                     labelTime.Refresh();
-                    gsw.Stop();
-                    gsw.Reset();
+                    recordingStopwatch.Stop();
+                    recordingStopwatch.Reset();
                     currentCounter--;
                     if (currentCounter > 0)
                     {
@@ -1294,7 +1294,7 @@ namespace com.bridenia.ARPLA
             timerMain.Interval = INTERVAL_TIME_WHILE_RECORDING;
 
             timerLimitmsec = 1000 * (int)numericUpDownSeconds.Value;
-            gsw.Reset();
+            recordingStopwatch.Reset();
             sw.Stop();
             labelIntervalTime.Text = "0000";
 
@@ -1343,7 +1343,7 @@ namespace com.bridenia.ARPLA
             pictureBoxMain.Visible = false;
             previewPanel.Visible = true;
             activeCaptureDevice.StartMovieCapture(filePathName);
-            gsw.Start();
+            recordingStopwatch.Start();
             buttonMovieCapture.Text = ResourceARPLA.TextButtonStopRec;
             captureStatus = CAPTURE_STATUS_MOVIE_CAPTURING;
             labelStatus.Text = ResourceARPLA.TextStatusRecording;
@@ -1354,7 +1354,7 @@ namespace com.bridenia.ARPLA
         private void StopRecording()
         {
             buttonMovieCapture.Enabled = false;
-            gsw.Stop();
+            recordingStopwatch.Stop();
             activeCaptureDevice.StopMovieCapture();
             timerMain.Interval = cycleTime;
 
