@@ -231,9 +231,7 @@ namespace com.bridenia.ARPLA
 		        try {
 					switch (fittingMode) {
 						case IMAGE_SIZE_VGA:
-							Bitmap bitmapV = new Bitmap(bitmap);
-							bitmap.Dispose();
-							return bitmapV;
+							return bitmap;
 						case IMAGE_SIZE_LARGE:
 							if(isUseTrim){
 								// 中央切りだし
